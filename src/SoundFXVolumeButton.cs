@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Handles a soundfx volume selection button press
+/// </summary>
+public class SoundFXVolumeButton : VolumeButtonBase 
+{
+	/// <summary>
+	/// Ignored while screen buttons are off; otherwise sets and saves the volume and moves the knob
+	/// to this button.
+	/// </summary>
+	protected override void DoButton()
+	{
+		if (UI.Instance.ScreenButtonsActive)
+		{
+			SoundManager.Instance.SetSoundFXVolume(Volume);
+			// The knob keeps its own z so its draw order stays the same.
+			UI.Instance.SoundFXVolumeKnob.transform.position = new Vector3(transform.position.x, transform.position.y, UI.Instance.SoundFXVolumeKnob.transform.position.z);
+		}
+	}
+}
