@@ -148,7 +148,7 @@ public class PuzzleMode : GameMode
                 // Post player scores to the cloud
                 AGSLeaderboardsClient.SubmitScore("GemistryPuzzleModeTime", (long)Game.Instance.PlaytimeTimer);
 
-                AGSLeaderboardsClient.SubmitScore("GemistryPuzzleModeScore", Game.Instance.CurrentScore);
+                AGSLeaderboardsClient.SubmitScore("GemistryPuzzleModeScore", (long)Game.Instance.CurrentScore);
             }
 #endif
         }

@@ -12,6 +12,8 @@ public class SettingsScreen : MonoBehaviour {
 	public Transform TurnTimerOffBtn;
 	public Transform TurnSkyBoxOnBtn;
 	public Transform TurnSkyBoxOffBtn;
+	public Transform TurnLeaderboardsOnBtn;
+	public Transform TurnLeaderboardsOffBtn;
 	
 	void OnEnable(){
 		
@@ -49,6 +51,15 @@ public class SettingsScreen : MonoBehaviour {
 			TurnSkyBoxOffBtn.gameObject.SetActive(true);
 		}else{
 			TurnSkyBoxOnBtn.gameObject.SetActive(true);
+		}
+		
+		TurnLeaderboardsOnBtn.gameObject.SetActive(false);
+		TurnLeaderboardsOffBtn.gameObject.SetActive(false);
+		
+		if (App.Instance.LoginToLeaderboards){
+			TurnLeaderboardsOffBtn.gameObject.SetActive(true);
+		}else{
+			TurnLeaderboardsOnBtn.gameObject.SetActive(true);
 		}
 		
 		

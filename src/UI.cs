@@ -109,7 +109,7 @@ public class UI : MonoBehaviour
 #region							Horizontal Orientation
 		// Ratio example: a 1136x640 landscape screen gives X = 1136/1920 ≈ 0.592 and Y = 640/1200
 		// ≈ 0.533. X and Y are scaled separately, so the aspect ratio is not kept.
-		if (App.Instance.Orientation == AppOrientation.Horizontal) {	
+		if (App.Instance.Orientation == App.orientation.Landscape_Left) {	
 			//// Scale the UI to match window size at horizontal orientation.
 			////
 			ScreenRatioX = (float) Screen.width / MAX_SCREEN_SIZE_X_HORIZONTAL;
@@ -139,7 +139,7 @@ public class UI : MonoBehaviour
 	private void Update()		
 	{		
 #region							Horizontal Orientation		
-		if (App.Instance.Orientation == AppOrientation.Horizontal) {			
+		if (App.Instance.Orientation == App.orientation.Landscape_Left) {			
 			// The screen only flips between the two landscape sides. Face-up, face-down and
 			// unknown readings keep the current orientation.
 			if (Input.deviceOrientation == DeviceOrientation.LandscapeLeft) {
