@@ -1110,7 +1110,7 @@ public class Game : MonoBehaviour
 				returnVal = returnVal + "%20and";
 			}
 			//
-			if(timePlayed_Seconds > 0.0f)
+			if(timePlayed_Seconds >= 0.0f)
 			{
 				returnVal = returnVal + "%20" + timePlayed_Seconds.ToString() + ".";
 			}

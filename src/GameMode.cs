@@ -216,7 +216,7 @@ public class GameMode : MonoBehaviour
         }
         Game.Instance.NumCubesLeft = 216;
         Game.Instance.ResetCurrentScoreAndMultiplierAndPlaytime();
-        UI.Instance.HUDActiveScreensInactive();
+        SetModeToPlay();
 
         if (!Game.Instance.ShowTimers)
         {

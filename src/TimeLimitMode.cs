@@ -153,6 +153,7 @@ public class TimeLimitMode : GameMode
             Game.Instance.GameEndNextPopTime = Game.Instance.Timer + 1.0f;
 
             // Check if the final score was a new record
+            Game.Instance.NewRecordScoreAchieved = false;
             CheckAndRecordRecord();
 
             // Show either the overall New Record screen or the regular one
@@ -230,7 +231,7 @@ public class TimeLimitMode : GameMode
         Game.Instance.NumClearedCubes = 0;
         UI.Instance.HUD.CurrentClearedCubesVal.text = Game.Instance.NumClearedCubes.ToString();
 
-        UI.Instance.HUDActiveScreensInactive();
+        SetModeToPlay();
 
         if (!Game.Instance.ShowTimers)
         {

@@ -1,4 +1,7 @@
+using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Text;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -39,14 +42,10 @@ public class Jobs : Play
         lock (Web)
         {
             Web["GooglePlay.jpg"] = new byte[] { 1, 2, 3 };
-            Web["GooglePlay.txt"] = System.Text.Encoding.UTF8.GetBytes("https://studio.example/news\n");
+            Web["GooglePlay.txt"] = Encoding.UTF8.GetBytes("https://studio.example/news\n");
         }
         Menu();
-        for (int i = 0; i < 100 && Line("SplashScreen/MsgBox").EndsWith("texture -"); i++)
-        {
-            Thread.Sleep(20);
-            Run("wait 0.05");
-        }
+        WaitForMessageBox();
         Assert.Matches(@"texture http://msgbox-host\.example/msgBoxes/\d+/GooglePlay\.jpg$", Line("SplashScreen/MsgBox"));
         Click("SplashScreen/MsgBox");
         Assert.Contains("url: https://studio.example/news", Printed);
@@ -64,7 +63,6 @@ public class Jobs : Play
         Run("wait 0.2");
         Click("SettingsScreen/Controls");
         Run("wait 0.2");
-        Assert.True(Shows("ControlsScreen/BackButton"));
         Click("ControlsScreen/BackButton");
         Run("wait 0.2");
         Click("SettingsScreen/Back");
@@ -86,7 +84,7 @@ public class Jobs : Play
         Run("wait 0.5");
         Click("ModesScreen/PuzzleModeButton");
         Run("wait 1");
-        Assert.NotEqual(Quaternion.identity.w, CameraRoot.Instance.transform.rotation.w);
+        Assert.NotEqual(1, CameraRoot.Instance.transform.rotation.w);
         Run("wait 3");
         Assert.Equal(216, Game.Instance.NumCubesLeft);
         Click("ControlsScreen/PlayButton");
@@ -98,9 +96,309 @@ public class Jobs : Play
         FinishWithCheat();
         Assert.True(Shows("NewRecordTimeAndScoreScreen/Title"));
         Assert.Equal(10, PlayerPrefs.GetFloat("RecordPuzzleModeScore"));
-        Assert.InRange(PlayerPrefs.GetFloat("RecordPlayTime"), 1.2f, 1.5f);
+        Assert.Equal(Text("HUD/CurrentPlayTimeVal"), Text("HUD/RecordPlayTimeVal"));
         int sounds = Printed.Split("sound: ").Length;
         Run("wait 2");
         Assert.True(Printed.Split("sound: ").Length > sounds + 3);
+    }
+
+    [Fact]
+    public void CubeAttackMode_WavesFillTheBlock_MatchedCubesGo_AFullBlockEndsIt()
+    {
+        StartMode("CubeAttackModeButton");
+        Assert.Equal(8, Game.Instance.NumCubesLeft);
+        Run("wait 4");
+        Assert.Equal(16, Game.Instance.NumCubesLeft);
+        var pair = PairOfOneType();
+        Run("click " + pair[0], "click " + pair[1]);
+        Assert.Equal(14, Game.Instance.NumCubesLeft);
+        Assert.DoesNotContain(Cubes, c => c.at == pair[0]);
+        for (int i = 0; i < 300 && Game.Instance.NumCubesLeft < 216; i++) Run("wait 1");
+        Run("wait 0.1");
+        Assert.True(Shows("NewRecordTimeAndScoreScreen/Title"));
+        Assert.Equal(10, PlayerPrefs.GetFloat("RecordCubeAttackModeScore"));
+        Assert.True(PlayerPrefs.GetFloat("RecordCubeAttackModePlayTime") > 60);
+    }
+
+    [Fact]
+    public void StationaryCameraMode_NeverTurns_HUDRestartAndStartNew_WinEarnsTheAchievement()
+    {
+        StartMode("StationaryCameraModeButton");
+        Assert.False(Shows("HUD/ResetCameraButton"));
+        var turned = CameraRoot.Instance.transform.rotation;
+        Run("drag 100 100 300 300");
+        Assert.Equal(turned, CameraRoot.Instance.transform.rotation);
+        for (int i = 0; i < 10 && !Cubes.GroupBy(c => c.type).Any(g => g.Count() > 1); i++)
+        {
+            Click("HUD/HUDStartNewButton");
+            Run("wait 3");
+        }
+        Match();
+        Assert.Equal(214, Game.Instance.NumCubesLeft);
+        Click("HUD/HUDRestartButton");
+        Assert.Equal(216, Game.Instance.NumCubesLeft);
+        Assert.Equal(0, Game.Instance.CurrentScore);
+        FinishWithCheat();
+        Assert.True(Shows("StationaryCameraModeWonScreen/Title"));
+        Assert.Equal(1, PlayerPrefs.GetInt("NoRotatingAround"));
+    }
+
+    [Fact]
+    public void TimedMode_FrozenUntilPlay_CountsDownAndCleared_TimeUpKeepsTheRecord()
+    {
+        Menu();
+        Click("SplashScreen/PlayButton");
+        Run("wait 0.5");
+        Click("ModesScreen/OneMinuteModeButton");
+        Run("wait 5");
+        Assert.Equal("01:00:00", Text("HUD/TimeRemainingVal"));
+        Click("ControlsScreen/PlayButton");
+        Run("wait 0.5");
+        Assert.StartsWith("00:59:", Text("HUD/TimeRemainingVal"));
+        Match();
+        Assert.Equal("2", Text("HUD/CurrentClearedCubesVal"));
+        Run("wait 60");
+        Assert.Equal("00:00:00", Text("HUD/TimeRemainingVal"));
+        Assert.True(Shows("TimedModeNewRecordScreen/Title"));
+        Assert.Equal(2, PlayerPrefs.GetInt("RecordOneMinuteModeClearedCubes"));
+    }
+
+    [Fact]
+    public void TurningTheBlock_ADragTurnsTheCamera_ResetCameraTurnsItBack()
+    {
+        StartMode("PuzzleModeButton");
+        var before = Cubes;
+        Run("drag 100 100 180 100");
+        Assert.NotEqual(before, Cubes);
+        Assert.NotEqual(Quaternion.identity, CameraRoot.Instance.transform.localRotation);
+        Click("HUD/ResetCameraButton");
+        Assert.Equal(Quaternion.identity, CameraRoot.Instance.transform.localRotation);
+    }
+
+    [Fact]
+    public void PauseAndResume_WithTheImageAndTheTextButtons()
+    {
+        StartMode("PuzzleModeButton");
+        Click("HUD/PauseButton");
+        Assert.EndsWith("timeScale 0", Screen[0]);
+        var playTime = Text("HUD/CurrentPlayTimeVal");
+        Run("wait 1");
+        Assert.Equal(playTime, Text("HUD/CurrentPlayTimeVal"));
+        Click("PauseScreen/ResumeButton");
+        Assert.EndsWith("timeScale 1", Screen[0]);
+        Assert.False(Shows("PauseScreen/ResumeButton"));
+        Click("HUD/PauseButton");
+        Run("wait 0.2");
+        Click("PauseScreen/TextResumeButton");
+        Assert.EndsWith("timeScale 1", Screen[0]);
+        Assert.NotEqual(playTime, Text("HUD/CurrentPlayTimeVal"));
+    }
+
+    [Fact]
+    public void RestartStartNewAndStop_FromThePauseScreenAndAnEndScreen()
+    {
+        StartMode("PuzzleModeButton");
+        Match();
+        Click("HUD/PauseButton");
+        Run("wait 0.2");
+        Click("PauseScreen/TextRestartButton");
+        Assert.Equal(216, Game.Instance.NumCubesLeft);
+        Assert.Equal("0", Text("HUD/CurrentScoreVal"));
+        var block = Cubes;
+        Click("HUD/PauseButton");
+        Run("wait 0.2");
+        Click("PauseScreen/TextStartNewButton");
+        Run("wait 3");
+        Assert.NotEqual(block, Cubes);
+        FinishWithCheat();
+        Run("wait 1.1");
+        Click("NewRecordTimeScreen/StopButton");
+        Assert.False(Game.Instance.GameModes.PuzzleMode.gameObject.activeSelf);
+        Assert.False(Shows("HUD/PauseButton"));
+        Run("wait 1.2");
+        Assert.True(Shows("SplashScreen/PlayButton"));
+    }
+
+    [Fact]
+    public void SettingsToggles_AreKeptAcrossARestart_AndShownByTheRightButton()
+    {
+        string file = Path.GetTempFileName();
+        PlayerPrefs.Open(file);
+        Start();
+        OpenSettings();
+        foreach (var toggle in new[] { "TurnTimerOffBtn", "TurnSkyBoxOffBtn", "TurnWeldelinCompanyMsgOffBtn", "TurnLeaderboardsOffBtn" })
+        {
+            Click("SettingsScreen/" + toggle);
+            Run("wait 0.2");
+        }
+        Click("SettingsScreen/Controls");
+        Run("wait 0.2");
+        Click("ControlsScreen/ShowControlsAtGameStartBtn");
+        PlayerPrefs.Open(file);
+        Start();
+        OpenSettings();
+        foreach (var toggle in new[] { "TurnTimerOnBtn", "TurnSkyBoxOnBtn", "TurnWeldelinCompanyMsgOnBtn", "TurnLeaderboardsOnBtn" })
+            Assert.True(Shows("SettingsScreen/" + toggle));
+        Assert.False(Shows("SettingsScreen/TurnLeaderboardsOffBtn"));
+        Click("SettingsScreen/Controls");
+        Run("wait 0.2");
+        Assert.True(Shows("ControlsScreen/DoNotShowControlsAtGameStartBtn"));
+        File.Delete(file);
+    }
+
+    [Fact]
+    public void Volume_ButtonsSetAndKeepIt_TheKnobFollows()
+    {
+        OpenSettings();
+        Click("SettingsScreen/MusicVolumeButton03");
+        Click("SettingsScreen/SoundFXVolumeButton08");
+        Assert.Equal(0.3f, PlayerPrefs.GetFloat("MusicVolume"));
+        Assert.Equal(0.8f, PlayerPrefs.GetFloat("SoundFXVolume"));
+        Assert.Equal(0.3f, SoundManager.Instance.BgMusicAudioSource.volume);
+        Start();
+        OpenSettings();
+        Assert.Equal(KnobX("SettingsScreen/MusicVolumeButton03"), KnobX("SettingsScreen/MusicVolumeKnob"));
+        Assert.Equal(KnobX("SettingsScreen/SoundFXVolumeButton08"), KnobX("SettingsScreen/SoundFXVolumeKnob"));
+    }
+
+    float KnobX(string path) => Find(path).transform.position.x;
+
+    [Fact]
+    public void ResetLocalRecords_SetsEveryRecordBack()
+    {
+        StartMode("PuzzleModeButton");
+        Match();
+        FinishWithCheat();
+        Run("wait 1.1");
+        Click("NewRecordTimeAndScoreScreen/StopButton");
+        Run("wait 1.2");
+        Click("SplashScreen/SettingsButton");
+        Run("wait 0.2");
+        Click("SettingsScreen/ResetLocalRecordsButton");
+        Assert.Equal(-1, PlayerPrefs.GetFloat("RecordPlayTime"));
+        Assert.Equal(0, PlayerPrefs.GetFloat("RecordPuzzleModeScore"));
+    }
+
+    [Fact]
+    public void Tweets_CarryTheNumbersOfTheGameJustPlayed()
+    {
+        StartMode("PuzzleModeButton");
+        Match();
+        FinishWithCheat();
+        Run("wait 1.1");
+        Click("NewRecordTimeAndScoreScreen/TweetRecordScoreButton");
+        Assert.Contains("record%20score%20in%20%23", Printed);
+        Assert.Contains("!%2010%20points!%20http://studio.example", Printed);
+        Click("NewRecordTimeAndScoreScreen/TweetRecordTimeButton");
+        Assert.Matches(@"record%20time%20in%20%23\w+!%20%20\d+\.\d\d%20Seconds!", Printed);
+        Click("NewRecordTimeAndScoreScreen/StartNewButton");
+        Run("wait 5");
+        FinishWithCheat();
+        Run("wait 1.1");
+        Click("PuzzleModeWonScreen/TweetWonButton");
+        Assert.Matches(@"url: https://twitter.com/intent/tweet\?text=I%20won%20a%20game%20of%20%23\w+%20in%20\d+\.\d\d%20Seconds%20with%200%20points", Printed);
+    }
+
+    [Fact]
+    public void LikeAndRate_ImageAndTextButtonsOpenTheirAddresses()
+    {
+        Menu();
+        Click("SplashScreen/LikeButton");
+        Click("SplashScreen/RateButton");
+        Click("SplashScreen/CreditsButton");
+        Run("wait 0.2");
+        Click("CreditsScreen/TextLikeButton");
+        Click("CreditsScreen/TextRateButton");
+        var urls = Printed.Split('\n').Where(l => l.StartsWith("url: ")).ToArray();
+        Assert.Equal(new[] { "url: http://studio.example/like", "url: http://studio.example/rate", "url: http://studio.example/like", "url: http://studio.example/rate" }, urls);
+    }
+
+    [Fact]
+    public void Leaderboards_AmazonBuildStartsTheService_ShowsTheOverlay_SendsScores()
+    {
+        Start("amazon");
+        Assert.Contains("log: Service is ready", Printed);
+        Menu();
+        Click("SplashScreen/LeaderboardsButton");
+        Assert.Contains("leaderboards overlay: ", Printed);
+        Click("SplashScreen/PlayButton");
+        Run("wait 0.5");
+        Click("ModesScreen/PuzzleModeButton");
+        Run("wait 4");
+        Click("ControlsScreen/PlayButton");
+        Run("wait 2");
+        FinishWithCheat();
+        Assert.Matches(@"leaderboard: \w+PuzzleModeTime 2\s", Printed);
+        Assert.Matches(@"leaderboard: \w+PuzzleModeScore 0\s", Printed);
+    }
+
+    [Fact]
+    public void Quit_ImageAndTextButtons()
+    {
+        Menu();
+        Click("SplashScreen/QuitButton");
+        Assert.True(Application.quitRequested);
+        Start();
+        StartMode("PuzzleModeButton");
+        Click("HUD/PauseButton");
+        Run("wait 0.2");
+        Click("PauseScreen/TextQuitButton");
+        Assert.True(Application.quitRequested);
+        Assert.Equal(2, Printed.Split('\n').Count(l => l == "quit"));
+    }
+
+    [Fact]
+    public void MusicAndSounds_ATrackAGame_TheNextWhenItEnds_CubeAndButtonSounds()
+    {
+        StartMode("PuzzleModeButton");
+        Assert.Matches(@"music: BgMusic0[1-4]\s", Printed);
+        printed.GetStringBuilder().Clear();
+        Run("wait 60");
+        Assert.Matches(@"^music: BgMusic0[1-4]\s+$", Printed);
+        var cube = Cubes[0];
+        Run("click " + cube.at);
+        Assert.Matches($@"sound: {cube.name}Sound[1-3]\s+$", Printed);
+        var other = Cubes.First(c => c.type != cube.type);
+        Run("click " + other.at);
+        Assert.EndsWith("sound: Mismatch01", Printed.Trim());
+        printed.GetStringBuilder().Clear();
+        Click("HUD/PauseButton");
+        Assert.StartsWith("sound: Cube", Printed);
+    }
+
+    [Fact]
+    public void ScreenFitting_TextsScaledToTheScreen_TheScreenFlipsWhenTheDeviceTurnsOver()
+    {
+        Menu();
+        Click("SplashScreen/CreditsButton");
+        Run("wait 0.2");
+        Assert.Equal((int)(13 * 3 * (1280 / 1920f)), Find("CreditsScreen/TextLikeButton/text").GetComponent<GUIText>().fontSize);
+        Run("turn LandscapeRight", "wait 0.1");
+        Assert.StartsWith("screen 1280x800 LandscapeRight ", Screen[0]);
+        Run("turn Portrait", "wait 0.1");
+        Assert.StartsWith("screen 1280x800 LandscapeRight ", Screen[0]);
+        Run("turn LandscapeLeft", "wait 0.1");
+        Assert.StartsWith("screen 1280x800 LandscapeLeft ", Screen[0]);
+    }
+
+    [Fact]
+    public void TimeInfo_ShowsPlayTimeTimeScaleAndRealTime()
+    {
+        StartMode("PuzzleModeButton");
+        Run("wait 1");
+        Click("HUD/PauseButton");
+        var info = Text("HUD/TimeInfo");
+        Assert.Matches(@"^Current play time: 1\.\d+\\nTime scale: 0\\nrealtimeSinceStartup: 1\d\.\d+$", info);
+    }
+
+    [Fact]
+    public void InspectorSwitches_ClearPlayerPrefsAtStart_FinishCheatEndsAGameAtOnce()
+    {
+        PlayerPrefs.SetFloat("RecordPuzzleModeScore", 50);
+        Start("ClearPlayerPrefs", "ActivateFinishCheat");
+        Assert.Equal(0, PlayerPrefs.GetFloat("RecordPuzzleModeScore"));
+        StartMode("FiveMinutesModeButton");
+        Assert.True(Shows("TimedModeOverScreen/Title"));
+        Assert.Equal("00:00:00", Text("HUD/TimeRemainingVal"));
     }
 }

@@ -94,12 +94,42 @@ public abstract class Play
     protected (string name, string type, string at)[] Cubes =>
         Screen.Where(l => l.StartsWith("cube ")).Select(l => l.Split(' ')).Select(w => (w[1], w[3], w[5].Replace(',', ' '))).ToArray();
 
-    protected string[] PairOfOneType() => Cubes.GroupBy(c => c.type).First(g => g.Count() > 1).Take(2).Select(c => c.at).ToArray();
+    // Two seen cubes of one type; the block is turned by drags until there are.
+    protected string[] PairOfOneType()
+    {
+        for (int turn = 0; ; turn++)
+        {
+            var pair = Cubes.GroupBy(c => c.type).FirstOrDefault(g => g.Count() > 1);
+            if (pair != null || turn == 20) return pair.Take(2).Select(c => c.at).ToArray();
+            Run("drag 100 100 160 130");
+        }
+    }
 
     protected void Match()
     {
         var pair = PairOfOneType();
         Run("click " + pair[0], "click " + pair[1]);
+    }
+
+    protected GameObject Find(string path) => Engine.Objects.First(o => o.activeInHierarchy && PathOf(o) == path);
+
+    static string PathOf(GameObject o) => o.transform.parent == null ? o.name : PathOf(o.transform.parent.gameObject) + "/" + o.name;
+
+    protected void OpenSettings()
+    {
+        Menu();
+        Click("SplashScreen/SettingsButton");
+        Run("wait 0.2");
+    }
+
+    // Downloads take real time, so frames go on until the message box has its image.
+    protected void WaitForMessageBox()
+    {
+        for (int i = 0; i < 100 && Line("SplashScreen/MsgBox").EndsWith("texture -"); i++)
+        {
+            System.Threading.Thread.Sleep(20);
+            Run("wait 0.05");
+        }
     }
 
     protected void FinishWithCheat()

@@ -34,6 +34,7 @@ namespace UnityEngine
             pendingDestroy.Clear();
             mouseOver = null;
             Time.timeScale = 1;
+            Time.scaled = Time.real = 0;
             RenderSettings.skybox = null;
             Application.quitRequested = false;
         }
