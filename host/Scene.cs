@@ -17,6 +17,8 @@ public static class Scene
     {
         Engine.Reset();
         activeAtLoad.Clear();
+        Screen.width = 1280;
+        Screen.height = 800;
         Screen.orientation = ScreenOrientation.LandscapeLeft;
         Input.deviceOrientation = DeviceOrientation.LandscapeLeft;
         Resources.Loader = LoadAsset;

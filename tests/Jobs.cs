@@ -111,8 +111,9 @@ public class Jobs : Play
         Assert.Equal(16, Game.Instance.NumCubesLeft);
         var pair = PairOfOneType();
         Run("click " + pair[0], "click " + pair[1]);
+        Run("wait 0.02");
         Assert.Equal(14, Game.Instance.NumCubesLeft);
-        Assert.DoesNotContain(Cubes, c => c.at == pair[0]);
+        Assert.Equal(14, Engine.Objects.Count(o => o.GetComponent<Cube>() != null));
         for (int i = 0; i < 300 && Game.Instance.NumCubesLeft < 216; i++) Run("wait 1");
         Run("wait 0.1");
         Assert.True(Shows("NewRecordTimeAndScoreScreen/Title"));
@@ -192,6 +193,11 @@ public class Jobs : Play
         Click("PauseScreen/TextResumeButton");
         Assert.EndsWith("timeScale 1", Screen[0]);
         Assert.NotEqual(playTime, Text("HUD/CurrentPlayTimeVal"));
+        FinishWithCheat();
+        Run("wait 1.1");
+        Click("NewRecordTimeScreen/Close");
+        Assert.False(Shows("NewRecordTimeScreen/Title"));
+        Assert.EndsWith("timeScale 1", Screen[0]);
     }
 
     [Fact]
@@ -210,9 +216,9 @@ public class Jobs : Play
         Click("PauseScreen/TextStartNewButton");
         Run("wait 3");
         Assert.NotEqual(block, Cubes);
-        FinishWithCheat();
-        Run("wait 1.1");
-        Click("NewRecordTimeScreen/StopButton");
+        Click("HUD/PauseButton");
+        Run("wait 0.2");
+        Click("PauseScreen/TextStopButton");
         Assert.False(Game.Instance.GameModes.PuzzleMode.gameObject.activeSelf);
         Assert.False(Shows("HUD/PauseButton"));
         Run("wait 1.2");
@@ -244,6 +250,14 @@ public class Jobs : Play
         Run("wait 0.2");
         Assert.True(Shows("ControlsScreen/DoNotShowControlsAtGameStartBtn"));
         File.Delete(file);
+        Click("ControlsScreen/BackButton");
+        Run("wait 0.2");
+        Click("SettingsScreen/Back");
+        Run("wait 1.2");
+        Assert.StartsWith("128480,", Line("SplashScreen/MsgBox").Split(' ')[2]);
+        StartMode("PuzzleModeButton");
+        Assert.Contains(" skybox - ", Screen[0]);
+        Assert.False(Shows("HUD/CurrentScoreVal"));
     }
 
     [Fact]
@@ -252,6 +266,7 @@ public class Jobs : Play
         OpenSettings();
         Click("SettingsScreen/MusicVolumeButton03");
         Click("SettingsScreen/SoundFXVolumeButton08");
+        Assert.Equal(KnobX("SettingsScreen/MusicVolumeButton03"), KnobX("SettingsScreen/MusicVolumeKnob"));
         Assert.Equal(0.3f, PlayerPrefs.GetFloat("MusicVolume"));
         Assert.Equal(0.8f, PlayerPrefs.GetFloat("SoundFXVolume"));
         Assert.Equal(0.3f, SoundManager.Instance.BgMusicAudioSource.volume);
@@ -296,7 +311,8 @@ public class Jobs : Play
         FinishWithCheat();
         Run("wait 1.1");
         Click("PuzzleModeWonScreen/TweetWonButton");
-        Assert.Matches(@"url: https://twitter.com/intent/tweet\?text=I%20won%20a%20game%20of%20%23\w+%20in%20\d+\.\d\d%20Seconds%20with%200%20points", Printed);
+        var time = Text("HUD/CurrentPlayTimeVal").Split(':');
+        Assert.Matches($@"url: https://twitter.com/intent/tweet\?text=I%20won%20a%20game%20of%20%23\w+%20in%20{int.Parse(time[1])}\.{time[2]}%20Seconds%20with%200%20points", Printed);
     }
 
     [Fact]
@@ -369,16 +385,18 @@ public class Jobs : Play
     [Fact]
     public void ScreenFitting_TextsScaledToTheScreen_TheScreenFlipsWhenTheDeviceTurnsOver()
     {
+        UnityEngine.Screen.width = 1920;
+        UnityEngine.Screen.height = 1200;
         Menu();
         Click("SplashScreen/CreditsButton");
         Run("wait 0.2");
-        Assert.Equal((int)(13 * 3 * (1280 / 1920f)), Find("CreditsScreen/TextLikeButton/text").GetComponent<GUIText>().fontSize);
+        Assert.Equal(13 * 3, Find("CreditsScreen/TextLikeButton/text").GetComponent<GUIText>().fontSize);
         Run("turn LandscapeRight", "wait 0.1");
-        Assert.StartsWith("screen 1280x800 LandscapeRight ", Screen[0]);
+        Assert.StartsWith("screen 1920x1200 LandscapeRight ", Screen[0]);
         Run("turn Portrait", "wait 0.1");
-        Assert.StartsWith("screen 1280x800 LandscapeRight ", Screen[0]);
+        Assert.StartsWith("screen 1920x1200 LandscapeRight ", Screen[0]);
         Run("turn LandscapeLeft", "wait 0.1");
-        Assert.StartsWith("screen 1280x800 LandscapeLeft ", Screen[0]);
+        Assert.StartsWith("screen 1920x1200 LandscapeLeft ", Screen[0]);
     }
 
     [Fact]

@@ -81,7 +81,7 @@ public abstract class Play
     // From the menu into a mode; past the controls screen, if it shows, into play.
     protected void StartMode(string button)
     {
-        Menu();
+        if (!Shows("SplashScreen/PlayButton")) Menu();
         Click("SplashScreen/PlayButton");
         Run("wait 0.5");
         Click("ModesScreen/" + button);

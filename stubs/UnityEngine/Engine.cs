@@ -151,8 +151,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width = 1280, height = 800;
-        public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
+        public static int width, height;
+        public static ScreenOrientation orientation;
     }
 
     public static class Application
