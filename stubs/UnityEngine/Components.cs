@@ -33,7 +33,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        // The nearest enabled collider of an active object, each an axis-aligned box around its position.
+        // The nearest enabled collider of an active object, each an axis-aligned box of size 1 around its position.
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default;
@@ -46,7 +46,7 @@ namespace UnityEngine
                 float near = 0, far = nearest;
                 for (int i = 0; i < 3 && near <= far; i++)
                 {
-                    float low = centre[i] - c.size / 2, high = centre[i] + c.size / 2;
+                    float low = centre[i] - 0.5f, high = centre[i] + 0.5f;
                     if (direction[i] == 0)
                     {
                         if (origin[i] < low || origin[i] > high) near = float.MaxValue;
@@ -69,7 +69,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public float size = 1;
     }
 
     public class Renderer : Component

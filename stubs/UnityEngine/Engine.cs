@@ -12,7 +12,7 @@ namespace UnityEngine
     // Host side: the scene's objects, one frame step, and a clean start for a new scene.
     public static class Engine
     {
-        public const float FrameTime = 1f / 60;
+        const float FrameTime = 1f / 60;
         // Everything the stand-ins print goes here.
         public static TextWriter Output = Console.Out;
 

@@ -54,7 +54,7 @@ namespace UnityEngine
         }
 
         // Degrees, applied z first, then x, then y.
-        public static Quaternion Euler(float x, float y, float z) => Axis(0, 1, 0, y) * Axis(1, 0, 0, x) * Axis(0, 0, 1, z);
+        internal static Quaternion Euler(float x, float y, float z) => Axis(0, 1, 0, y) * Axis(1, 0, 0, x) * Axis(0, 0, 1, z);
 
         static Quaternion Axis(float ax, float ay, float az, float degrees)
         {
