@@ -111,9 +111,7 @@ public abstract class Play
         Run("click " + pair[0], "click " + pair[1]);
     }
 
-    protected GameObject Find(string path) => Engine.Objects.First(o => o.activeInHierarchy && PathOf(o) == path);
-
-    static string PathOf(GameObject o) => o.transform.parent == null ? o.name : PathOf(o.transform.parent.gameObject) + "/" + o.name;
+    protected GameObject Find(string path) => Engine.Objects.First(o => o.activeInHierarchy && Commands.PathOf(o) == path);
 
     protected void OpenSettings()
     {
