@@ -101,7 +101,7 @@ public static class Commands
             }
             var text = go.GetComponent<GUIText>();
             if (text != null)
-                yield return FormattableString.Invariant($"text {PathOf(go)} {p.x * Screen.width:0},{p.y * Screen.height:0} \"{text.text?.Replace("\n", "\\n")}\"");
+                yield return FormattableString.Invariant($"text {PathOf(go)} {p.x * Screen.width:0},{p.y * Screen.height:0} size {text.fontSize} \"{text.text?.Replace("\n", "\\n")}\"");
             var cube = go.GetComponent<Cube>();
             if (cube != null && camera != null && go.GetComponent<Collider>().enabled)
             {

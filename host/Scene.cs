@@ -12,13 +12,15 @@ public static class Scene
     const string RateURL = "http://studio.example/rate";
     static readonly List<GameObject> activeAtLoad = new List<GameObject>();
 
-    // "amazon" makes the Amazon build; "ClearPlayerPrefs" and "ActivateFinishCheat" tick those switches of Game.
+    // "amazon" makes the Amazon build; "ClearPlayerPrefs" and "ActivateFinishCheat" tick those switches of Game;
+    // WIDTHxHEIGHT sets the screen size, 1280x800 without it.
     public static void Build(params string[] args)
     {
         Engine.Reset();
         activeAtLoad.Clear();
-        Screen.width = 1280;
-        Screen.height = 800;
+        var size = args.Select(a => Regex.Match(a, @"^(\d+)x(\d+)$")).FirstOrDefault(m => m.Success);
+        Screen.width = size == null ? 1280 : int.Parse(size.Groups[1].Value);
+        Screen.height = size == null ? 800 : int.Parse(size.Groups[2].Value);
         Screen.orientation = ScreenOrientation.LandscapeLeft;
         Input.deviceOrientation = DeviceOrientation.LandscapeLeft;
         Resources.Loader = LoadAsset;

@@ -267,11 +267,15 @@ public class Jobs : Play
         Click("SettingsScreen/MusicVolumeButton03");
         Click("SettingsScreen/SoundFXVolumeButton08");
         Assert.Equal(KnobX("SettingsScreen/MusicVolumeButton03"), KnobX("SettingsScreen/MusicVolumeKnob"));
-        Assert.Equal(0.3f, PlayerPrefs.GetFloat("MusicVolume"));
-        Assert.Equal(0.8f, PlayerPrefs.GetFloat("SoundFXVolume"));
-        Assert.Equal(0.3f, SoundManager.Instance.BgMusicAudioSource.volume);
+        printed.GetStringBuilder().Clear();
+        Click("SettingsScreen/Back");
+        Run("wait 1.2");
+        Assert.Matches(@"^music: BgMusic_SplashScreen volume 0\.3\s+sound: Cube\d+Sound\d volume 0\.8\s+$", Printed);
         Start();
+        printed.GetStringBuilder().Clear();
         OpenSettings();
+        Assert.Contains("music: BgMusic_SplashScreen volume 0.3", Printed);
+        Assert.Matches(@"sound: Cube\d+Sound\d volume 0\.8\s+$", Printed);
         Assert.Equal(KnobX("SettingsScreen/MusicVolumeButton03"), KnobX("SettingsScreen/MusicVolumeKnob"));
         Assert.Equal(KnobX("SettingsScreen/SoundFXVolumeButton08"), KnobX("SettingsScreen/SoundFXVolumeKnob"));
     }
@@ -367,16 +371,16 @@ public class Jobs : Play
     public void MusicAndSounds_ATrackAGame_TheNextWhenItEnds_CubeAndButtonSounds()
     {
         StartMode("PuzzleModeButton");
-        Assert.Matches(@"music: BgMusic0[1-4]\s", Printed);
+        Assert.Matches(@"music: BgMusic0[1-4] volume 0\.5\s", Printed);
         printed.GetStringBuilder().Clear();
         Run("wait 60");
-        Assert.Matches(@"^music: BgMusic0[1-4]\s+$", Printed);
+        Assert.Matches(@"^music: BgMusic0[1-4] volume 0\.5\s+$", Printed);
         var cube = Cubes[0];
         Run("click " + cube.at);
-        Assert.Matches($@"sound: {cube.name}Sound[1-3]\s+$", Printed);
+        Assert.Matches($@"sound: {cube.name}Sound[1-3] volume 0\.5\s+$", Printed);
         var other = Cubes.First(c => c.type != cube.type);
         Run("click " + other.at);
-        Assert.EndsWith("sound: Mismatch01", Printed.Trim());
+        Assert.EndsWith("sound: Mismatch01 volume 0.5", Printed.Trim());
         printed.GetStringBuilder().Clear();
         Click("HUD/PauseButton");
         Assert.StartsWith("sound: Cube", Printed);
@@ -385,12 +389,11 @@ public class Jobs : Play
     [Fact]
     public void ScreenFitting_TextsScaledToTheScreen_TheScreenFlipsWhenTheDeviceTurnsOver()
     {
-        UnityEngine.Screen.width = 1920;
-        UnityEngine.Screen.height = 1200;
+        Start("1920x1200");
         Menu();
         Click("SplashScreen/CreditsButton");
         Run("wait 0.2");
-        Assert.Equal(13 * 3, Find("CreditsScreen/TextLikeButton/text").GetComponent<GUIText>().fontSize);
+        Assert.Contains(" size 39 ", Line("CreditsScreen/TextLikeButton/text"));
         Run("turn LandscapeRight", "wait 0.1");
         Assert.StartsWith("screen 1920x1200 LandscapeRight ", Screen[0]);
         Run("turn Portrait", "wait 0.1");

@@ -34,11 +34,11 @@ public class Rules : Play
         var first = Cubes[0];
         var second = Cubes.First(c => c.type != first.type);
         Run("click " + first.at, "click " + second.at);
-        Assert.EndsWith("sound: Mismatch01", Printed.Trim());
+        Assert.EndsWith("sound: Mismatch01 volume 0.5", Printed.Trim());
         Assert.Equal(1, Game.Instance.NumSelectedCubes);
         Assert.Equal(second.name, Game.Instance.SpawnedCubes[Game.Instance.FirstSelectedCubeNum].name);
         Run("click " + second.at);
-        Assert.EndsWith("sound: Mismatch01", Printed.Trim());
+        Assert.EndsWith("sound: Mismatch01 volume 0.5", Printed.Trim());
         Assert.Equal(1, Game.Instance.NumSelectedCubes);
         Assert.Equal(216, Game.Instance.NumCubesLeft);
         Assert.Equal("0", Text("HUD/CurrentScoreVal"));

@@ -116,10 +116,10 @@ namespace UnityEngine
         public void Play()
         {
             startedAt = Time.real;
-            Engine.Output.WriteLine("music: " + clip?.name);
+            Engine.Output.WriteLine(FormattableString.Invariant($"music: {clip?.name} volume {volume}"));
         }
 
-        public void PlayOneShot(AudioClip oneShot) => Engine.Output.WriteLine("sound: " + oneShot?.name);
+        public void PlayOneShot(AudioClip oneShot) => Engine.Output.WriteLine(FormattableString.Invariant($"sound: {oneShot?.name} volume {volume}"));
     }
 
     public class Material : Object
