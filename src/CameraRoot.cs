@@ -12,9 +12,9 @@ public class CameraRoot : MonoBehaviour
     }
 
     /// <summary>
-    /// All-zero components, which Unity applies as no rotation; modes then rotate from this base.
+    /// No rotation; modes then rotate from this base.
     /// </summary>
     public void Reset() {        
-        transform.rotation = new Quaternion( 0, 0, 0, 0 );
+        transform.rotation = Quaternion.identity;
     }
 }

@@ -74,7 +74,7 @@ public class Cube : MonoBehaviour
     /// stops it being clicked.
     /// </summary>
     public void TurnOff( bool playPop ) {        
-        Instantiate( Game.Instance.Particles[CubeTypeNum], transform.position, new Quaternion( 0, 0, 0, 0 ) );
+        Instantiate( Game.Instance.Particles[CubeTypeNum], transform.position, Quaternion.identity );
         if( playPop ) {
             SoundManager.Instance.PlayCubeSound( CubeTypeNum );
         }

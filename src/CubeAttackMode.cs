@@ -59,7 +59,7 @@ public class CubeAttackMode : GameMode
         CameraRoot.Instance.transform.Rotate( 0, 45, 0, Space.Self );
 
         #region Set Pieces
-        Game.Instance.SpawnedCubeType = (int) ( Random.value * Game.Instance.BaseCubes.Length );
+        Game.Instance.SpawnedCubeType = Random.Range( 0, Game.Instance.BaseCubes.Length );
         Game.Instance.CubeTypeNumRepeated = 0;
         // Eight fixed starting slots out of the 216-slot grid; all are marked used first so
         // spawning one cannot pick another's slot.
@@ -77,7 +77,7 @@ public class CubeAttackMode : GameMode
             // Each type is spawned twice before a new random type is drawn, so the eight cubes
             // form four pairs.
             if( Game.Instance.CubeTypeNumRepeated == 2 ) {
-                Game.Instance.SpawnedCubeType = (int) ( Random.value * Game.Instance.BaseCubes.Length );
+                Game.Instance.SpawnedCubeType = Random.Range( 0, Game.Instance.BaseCubes.Length );
                 SoundManager.Instance.PlayCubeSound( Game.Instance.SpawnedCubeType );
                 Game.Instance.CubeTypeNumRepeated = 0;
             }

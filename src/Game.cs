@@ -483,7 +483,7 @@ public class Game : MonoBehaviour
 				cubeTypes.Add(c);
 			}
 		}
-		SpawnedCubeType = (int)(UnityEngine.Random.value * cubeTypes.Count);
+		SpawnedCubeType = UnityEngine.Random.Range(0, cubeTypes.Count);
 		CubeTypeNumRepeated = 0;
 		//
 		//
@@ -511,7 +511,7 @@ public class Game : MonoBehaviour
 				{
 					cubeTypes.RemoveAt(SpawnedCubeType);
 					//
-					SpawnedCubeType = (int)(UnityEngine.Random.value * cubeTypes.Count);
+					SpawnedCubeType = UnityEngine.Random.Range(0, cubeTypes.Count);
 					CubeTypeNumRepeated = 0;
 				}
 				//
@@ -535,7 +535,7 @@ public class Game : MonoBehaviour
 				//
 				if(TestableSlotsList.Count > 0)
 				{
-					CubeToBeTestedSlot = (int)TestableSlotsList[(int)(UnityEngine.Random.value * TestableSlotsList.Count)];
+					CubeToBeTestedSlot = (int)TestableSlotsList[UnityEngine.Random.Range(0, TestableSlotsList.Count)];
 				}
 				else
 				{
@@ -572,11 +572,11 @@ public class Game : MonoBehaviour
 	/// </summary>
 	public void SpawnCubes()
 	{
-		SpawnedCubeType = (int)(UnityEngine.Random.value * BaseCubes.Length);
+		SpawnedCubeType = UnityEngine.Random.Range(0, BaseCubes.Length);
 		//
 		for(int a = 0; a < 2; a ++)
 		{
-			CubeToBeTestedSlot = (int)TestableSlotsList[(int)(UnityEngine.Random.value * TestableSlotsList.Count)];
+			CubeToBeTestedSlot = (int)TestableSlotsList[UnityEngine.Random.Range(0, TestableSlotsList.Count)];
 			//
 			SpawnCube(SpawnedCubeType, false);
 			//
@@ -602,7 +602,7 @@ public class Game : MonoBehaviour
 		spawnedCubeY = spawnedCubeYRow - CUBES_POSITION_SHIFT_VALUE;
 		spawnedCubeZ = spawnedCubeZRow - CUBES_POSITION_SHIFT_VALUE;
 		//
-		GameObject cubeGameObject = Instantiate(BaseCubes[cubeTypeToSpawn], new Vector3(spawnedCubeX, spawnedCubeY, spawnedCubeZ), new Quaternion(0.0f, 0.0f, 0.0f, 0.0f)) as GameObject;
+		GameObject cubeGameObject = Instantiate(BaseCubes[cubeTypeToSpawn], new Vector3(spawnedCubeX, spawnedCubeY, spawnedCubeZ), Quaternion.identity) as GameObject;
 		Cube cube = cubeGameObject.GetComponent ("Cube") as Cube;
 		//
 		cube.PlaySpawnSound = playSpawnSound;
@@ -1140,7 +1140,7 @@ public class Game : MonoBehaviour
 			popSpawnZ = UnityEngine.Random.Range(Game.GAME_END_POP_SPAWN_LOC_MIN, Game.GAME_END_POP_SPAWN_LOC_MAX);
 			//
 			SharedInt = UnityEngine.Random.Range(0, Game.NUM_BASE_CUBES);
-			Instantiate(Instance.Particles[SharedInt], new Vector3(popSpawnX, popSpawnY, popSpawnZ), new Quaternion(0.0f, 0.0f, 0.0f, 0.0f));
+			Instantiate(Instance.Particles[SharedInt], new Vector3(popSpawnX, popSpawnY, popSpawnZ), Quaternion.identity);
 			//
 			SoundManager.Instance.PlayCubeSound(SharedInt);
 			//

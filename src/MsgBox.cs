@@ -14,7 +14,7 @@ public class MsgBox : MonoBehaviour {
 	private string linkURL;
 	private WWW     linkWWW;
 	private WWW     imageWWW;
-	private string  link;
+	private string  link = MSG_BOX_DEFAULT_URL;
 	private int 	currentAdNum;
 	
 	void Awake(){

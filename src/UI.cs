@@ -179,7 +179,8 @@ public class UI : MonoBehaviour
 		//// activity for a short time.
 		//// 
 		buttonsActiveDelay = BUTTONS_ACTIVE_DELAY;
-		// Started by name. Each call starts another copy of the coroutine.
+		// Started by name. A running copy is stopped first, so one wait is counted at a time.
+		StopCoroutine("DoButtonsTemporarilyInactive");
 		StartCoroutine("DoButtonsTemporarilyInactive");
 	}
 	
@@ -188,6 +189,7 @@ public class UI : MonoBehaviour
 		// Duration is in real seconds. A value of zero or less still disables the buttons until
 		// the coroutine's next check.
 		buttonsActiveDelay = duration;
+		StopCoroutine("DoButtonsTemporarilyInactive");
 		StartCoroutine("DoButtonsTemporarilyInactive");
 	}
 #endregion
@@ -198,8 +200,7 @@ public class UI : MonoBehaviour
 	////
 	private IEnumerator DoButtonsTemporarilyInactive() 
 	{		
-		// Every running copy shares realTime_Elapsed and buttonsActiveDelay, so a new call
-		// restarts the wait counted by all of them.
+		// A new call stops the running copy and restarts the wait with its own delay.
 		Instance.ScreenButtonsActive = false;
 		
 		realTime_Elapsed = 0f;

@@ -82,9 +82,9 @@ namespace UnityEngine
             foreach (var b in go.components.OfType<MonoBehaviour>().ToArray()) if (b.Live) b.Send(message);
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner)
+        internal static void StopCoroutines(MonoBehaviour owner, string name = null)
         {
-            foreach (var c in coroutines.Where(c => c.owner == (object)owner).ToArray())
+            foreach (var c in coroutines.Where(c => c.owner == (object)owner && (name == null || c.name == name)).ToArray())
             {
                 c.stopped = true;
                 coroutines.Remove(c);

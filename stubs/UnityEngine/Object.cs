@@ -199,16 +199,19 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName)
         {
-            var c = new Coroutine { owner = this, routine = (IEnumerator)Send(methodName) };
+            var c = new Coroutine { owner = this, name = methodName, routine = (IEnumerator)Send(methodName) };
             Engine.coroutines.Add(c);
             c.Advance();
             return c;
         }
+
+        public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, methodName);
     }
 
     public class Coroutine
     {
         internal MonoBehaviour owner;
+        internal string name;
         internal IEnumerator routine;
         internal bool stopped;
         int resumeFrame;
