@@ -9,7 +9,7 @@ public class Cube : MonoBehaviour
     public const float CUBE_SPAWN_SCALE_UP_TIME = 0.5f;
     const float MOUSE_OVER_CUBE_SCALE = 0.9f;
     const float SELECTED_CUBE_SCALE_BASE = 0.85f;
-    const float SELECTED_CUBE_SCALE_PING_PONG_RANGE = 0.14999998f;
+    const float SELECTED_CUBE_SCALE_PING_PONG_RANGE = 1.0f - SELECTED_CUBE_SCALE_BASE;
 
     float currentScale;
     bool isSelected;

@@ -41,7 +41,7 @@ public class CubeAttackMode : GameMode
         SoundManager.Instance.PlayBgMusicRandom();
 
         cubeAttackModeCubeSpawnTimer = 0;
-        cubeAttackModeCurrentCubeSpawnTime = 4;
+        cubeAttackModeCurrentCubeSpawnTime = Game.CUBE_ATTACK_MODE_CUBE_SPAWN_TIME_MIN;
         cubeAttackModeNumPairsToSpawn = 1;
 
         GameState = Game.GameState.Setup;
@@ -65,7 +65,7 @@ public class CubeAttackMode : GameMode
         // spawning one cannot pick another's slot.
         int[] cubeSlotToSpawnInto = new int[] { 86, 129, 87, 128, 92, 123, 93, 122 };
         Game.Instance.TestableSlotsList = new ArrayList();
-        Game.Instance.AlreadyUsedSlotsTrackingArray = new bool[216];
+        Game.Instance.AlreadyUsedSlotsTrackingArray = new bool[Game.NUM_SPAWNED_CUBES];
         Game.Instance.AlreadyUsedSlotsTrackingArray[Game.Instance.CubeToBeTestedSlot] = true;
         for( int c = 0; c < 8; c++ ) {
             Game.Instance.CubeToBeTestedSlot = cubeSlotToSpawnInto[c];
@@ -84,7 +84,7 @@ public class CubeAttackMode : GameMode
             Game.Instance.SpawnCube( Game.Instance.SpawnedCubeType, true );
             Game.Instance.CubeTypeNumRepeated++;
             Game.Instance.ProcessAddingToTestableSlots( Game.Instance.CubeToBeTestedSlot );
-            yield return new WaitForSeconds( 0.005f );
+            yield return new WaitForSeconds( Game.GAME_SETUP_CUBE_APPEARANCE_GAP_TIME );
         }
         #endregion
         ShowControlsOrStartPlay();
@@ -99,25 +99,25 @@ public class CubeAttackMode : GameMode
             
         #region Spawn Cubes
         // spawn new cubes when time's up
-        if( Game.Instance.NumCubesLeft < 216 ) {
+        if( Game.Instance.NumCubesLeft < Game.NUM_SPAWNED_CUBES ) {
             cubeAttackModeCubeSpawnTimer += Time.deltaTime;
             // based on two cases: time's up, or no cubes are left
             if( cubeAttackModeCubeSpawnTimer > cubeAttackModeCurrentCubeSpawnTime || Game.Instance.NumCubesLeft == 0 ) {
                 
                 // Interval grows linearly from 4 s to 24 s over the first 1800 s of play, then
                 // stays at 24 s; e.g. at 900 s it is 4 + 0.5 * 20 = 14 s.
-                if( Game.Instance.PlaytimeTimer > 1800f ) {
-                    cubeAttackModeCurrentCubeSpawnTime = 24f;
+                if( Game.Instance.PlaytimeTimer > Game.CUBE_ATTACK_MODE_CUBE_SPAWN_TIME_MAX_TIME ) {
+                    cubeAttackModeCurrentCubeSpawnTime = Game.CUBE_ATTACK_MODE_CUBE_SPAWN_TIME_MAX;
                 }
                 else {
-                    cubeAttackModeCurrentCubeSpawnTime = 4f + Game.Instance.PlaytimeTimer / 1800f * 20f;
+                    cubeAttackModeCurrentCubeSpawnTime = Game.CUBE_ATTACK_MODE_CUBE_SPAWN_TIME_MIN + Game.Instance.PlaytimeTimer / Game.CUBE_ATTACK_MODE_CUBE_SPAWN_TIME_MAX_TIME * Game.CUBE_ATTACK_MODE_CUBE_SPAWN_TIME_RANGE;
                 }
                 // The pair count equals the interval truncated, so 14.6 s spawns 14 pairs; waves
                 // get bigger as they get rarer.
                 cubeAttackModeNumPairsToSpawn = (int) cubeAttackModeCurrentCubeSpawnTime;
                 for( int j = 0; j < cubeAttackModeNumPairsToSpawn; j++ ) {
                     // Checked per pair so a wave stops once the grid fills.
-                    if( Game.Instance.NumCubesLeft < 216 ) {
+                    if( Game.Instance.NumCubesLeft < Game.NUM_SPAWNED_CUBES ) {
                         Game.Instance.SpawnCubes();
                     }
                 }
@@ -129,7 +129,7 @@ public class CubeAttackMode : GameMode
         
         #region Check For End of Game
         // Game ends when the grid is full; the mode's records are time survived and score.
-        if( Game.Instance.NumCubesLeft >= 216 ) {            
+        if( Game.Instance.NumCubesLeft >= Game.NUM_SPAWNED_CUBES ) {            
             GameState = Game.GameState.Over;            
             UI.Instance.HUDButtonsActive = false;
             

@@ -207,14 +207,14 @@ public class GameMode : MonoBehaviour
     protected void RestartPuzzleTypeGame()
     {
         // The block always holds 216 cubes; every disabled one is turned back on.
-        for (int i = 0; i < 216; i++)
+        for (int i = 0; i < Game.NUM_SPAWNED_CUBES; i++)
         {
             if (!Game.Instance.SpawnedCubes[i].enabled)
             {
                 Game.Instance.SpawnedCubes[i].TurnBackOn(false);
             }
         }
-        Game.Instance.NumCubesLeft = 216;
+        Game.Instance.NumCubesLeft = Game.NUM_SPAWNED_CUBES;
         Game.Instance.ResetCurrentScoreAndMultiplierAndPlaytime();
         SetModeToPlay();
 

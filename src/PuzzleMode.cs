@@ -100,7 +100,7 @@ public class PuzzleMode : GameMode
             // The game is over.
             GameState = Game.GameState.Over;
             UI.Instance.HUDButtonsActive = false;
-            Game.Instance.GameEndNextPopTime = Game.Instance.Timer + 1.0f;
+            Game.Instance.GameEndNextPopTime = Game.Instance.Timer + Game.WON_GAME_FIRST_POP_TIME;
 
             Game.Instance.NewRecordTimeAchieved = false;
             Game.Instance.NewRecordScoreAchieved = false;

@@ -162,7 +162,7 @@ public class SoundManager : MonoBehaviour
     public void PlayRandomAnimalSound()
     {
         // Gives 0 to 53, so CubeSounds must hold at least 54 sets.
-        soundToPlay = Random.Range(0, 54);
+        soundToPlay = Random.Range(0, Game.NUM_BASE_CUBES);
         PlayCubeSound(soundToPlay);
     }
 

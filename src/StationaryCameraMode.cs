@@ -100,7 +100,7 @@ public class StationaryCameraMode : GameMode
             UI.Instance.HUDButtonsActive = false;
             // The first end pop is one second after the timer value at this moment, before the
             // timer is reset below.
-            Game.Instance.GameEndNextPopTime = Game.Instance.Timer + 1.0f;
+            Game.Instance.GameEndNextPopTime = Game.Instance.Timer + Game.WON_GAME_FIRST_POP_TIME;
 
             UI.Instance.Screens.StationaryCameraModeWonScreen.gameObject.SetActive(true);
 

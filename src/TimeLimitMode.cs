@@ -107,7 +107,7 @@ public class TimeLimitMode : GameMode
     private void CheckForSwitchToPlayState()
     {
         // A new round starts only once all 216 cubes are counted again.
-        if (Game.Instance.NumCubesLeft >= 216)
+        if (Game.Instance.NumCubesLeft >= Game.NUM_SPAWNED_CUBES)
         {
             SetModeToPlay();
         }
@@ -214,7 +214,7 @@ public class TimeLimitMode : GameMode
     public virtual void Restart()
     {
         // Turns all 216 cubes back on; the layout is not rebuilt.
-        for (int i = 0; i < 216; i++)
+        for (int i = 0; i < Game.NUM_SPAWNED_CUBES; i++)
         {
             if (!Game.Instance.SpawnedCubes[i].enabled)
             {
@@ -222,7 +222,7 @@ public class TimeLimitMode : GameMode
             }
         }
         // The count is reset here as well, because turning cubes back on is not shown changing it.
-        Game.Instance.NumCubesLeft = 216;
+        Game.Instance.NumCubesLeft = Game.NUM_SPAWNED_CUBES;
 
         // The clock restarts at the full duration.
         Game.Instance.PlaytimeTimer = duration;
