@@ -34,7 +34,7 @@ public class FiveMinutesMode : TimeLimitMode
     /// </summary>
     protected override void SubmitClearedCubesToCloud() {
         if( App.Instance.AndroidPlatform == App.androidPlatform.Amazon ) {
-            AGSLeaderboardsClient.SubmitScore( "GemistryClearedCubes5Minutes", (long) Game.Instance.NumClearedCubes );
+            AGSLeaderboardsClient.SubmitScore( "GemistryClearedCubes5Minutes", Game.Instance.NumClearedCubes );
         }
     }
 }

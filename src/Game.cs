@@ -214,8 +214,8 @@ public class Game : MonoBehaviour
 			else
 				loadNum = b.ToString();
 			//
-			BaseCubes[b-1] = Resources.Load ("Gemistry/Cubes/Cube" + loadNum.ToString()) as GameObject;
-			Particles[b-1] = Resources.Load ("Gemistry/Particles/Cube" + loadNum.ToString()) as GameObject;
+			BaseCubes[b-1] = Resources.Load ("Gemistry/Cubes/Cube" + loadNum) as GameObject;
+			Particles[b-1] = Resources.Load ("Gemistry/Particles/Cube" + loadNum) as GameObject;
 		}
 		//
 		//
@@ -591,10 +591,10 @@ public class Game : MonoBehaviour
 	/// </summary>
 	public void SpawnCube(int cubeTypeToSpawn, bool playSpawnSound)
 	{
-		spawnedCubeZRow = (int)(CubeToBeTestedSlot / (NUM_ROWS_SQUARED));
+		spawnedCubeZRow = CubeToBeTestedSlot / NUM_ROWS_SQUARED;
 		//
 		spawnedCubeYRowsStartSlotNum = spawnedCubeZRow * NUM_ROWS_SQUARED;
-		spawnedCubeYRow = (int)((CubeToBeTestedSlot - spawnedCubeYRowsStartSlotNum) / NUM_CUBES_XYZ);
+		spawnedCubeYRow = (CubeToBeTestedSlot - spawnedCubeYRowsStartSlotNum) / NUM_CUBES_XYZ;
 		//
 		spawnedCubeXRow = CubeToBeTestedSlot - (spawnedCubeYRowsStartSlotNum + (spawnedCubeYRow * NUM_CUBES_XYZ));
 		//
@@ -881,7 +881,7 @@ public class Game : MonoBehaviour
 			
 			if(IsGameInProgress)
 			{
-				RenderSettings.skybox = SkyBoxMaterial as Material;
+				RenderSettings.skybox = SkyBoxMaterial;
 			}
 		}
 	}

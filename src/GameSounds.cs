@@ -31,8 +31,7 @@ public class GameSounds : MonoBehaviour
 	private void Awake()
 	{
 		Instance = this;
-		SoundManager sm = GetComponent<SoundManager>();
-		sm.SetBgMusic_SplashScreen(BgMusic_SplashScreen);
+		GetComponent<SoundManager>().SetBgMusic_SplashScreen(BgMusic_SplashScreen);
 	}
 }
 

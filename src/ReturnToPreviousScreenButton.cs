@@ -8,7 +8,7 @@ public class ReturnToPreviousScreenButton : TextButtonBase {
 			// returns here.
 			UI.Instance.PreviousScreen.gameObject.SetActive(true);
 			transform.parent.gameObject.SetActive(false);
-			UI.Instance.PreviousScreen = transform.parent.transform;
+			UI.Instance.PreviousScreen = transform.parent;
 			// Keeps the tap from also pressing a button on the screen just shown.
 			UI.Instance.ButtonsTemporarilyInactive();
 			SoundManager.Instance.PlayButtonActivated();

@@ -15,7 +15,7 @@ public class ScreenSwitchButton : ButtonBase {
 			
 			// Leave off for screens that should not become the back target.
 			if(SetPreviousScreen){
-				UI.Instance.PreviousScreen = transform.parent.transform;
+				UI.Instance.PreviousScreen = transform.parent;
 			}
 			
 			// Keeps the tap from also pressing a button on the new screen.

@@ -112,16 +112,16 @@ public class UI : MonoBehaviour
 		if (App.Instance.Orientation == App.orientation.Landscape_Left) {	
 			//// Scale the UI to match window size at horizontal orientation.
 			////
-			ScreenRatioX = (float) Screen.width / MAX_SCREEN_SIZE_X_HORIZONTAL;
-			ScreenRatioY = (float) Screen.height / MAX_SCREEN_SIZE_Y_HORIZONTAL;
+			ScreenRatioX = Screen.width / MAX_SCREEN_SIZE_X_HORIZONTAL;
+			ScreenRatioY = Screen.height / MAX_SCREEN_SIZE_Y_HORIZONTAL;
 #endregion						
 
 #region							Vertical Orientation
 		} else {			
 			//// Scale the UI to match window size at vertical orientation.
 			////
-			ScreenRatioX = (float) Screen.width / MAX_SCREEN_SIZE_X_VERTICAL;
-			ScreenRatioY = (float) Screen.height / MAX_SCREEN_SIZE_Y_VERTICAL;
+			ScreenRatioX = Screen.width / MAX_SCREEN_SIZE_X_VERTICAL;
+			ScreenRatioY = Screen.height / MAX_SCREEN_SIZE_Y_VERTICAL;
 #endregion		            
 		}
 	}
