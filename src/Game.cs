@@ -157,7 +157,7 @@ public class Game : MonoBehaviour
 	}
 	//
 	//
-	internal int SharedInt;
+	internal int GameEndPopCubeType;
 	//
 	const float COMBO_TIME = 2.5f;
 	//
@@ -1139,10 +1139,10 @@ public class Game : MonoBehaviour
 			popSpawnY = UnityEngine.Random.Range(Game.GAME_END_POP_SPAWN_LOC_MIN, Game.GAME_END_POP_SPAWN_LOC_MAX);
 			popSpawnZ = UnityEngine.Random.Range(Game.GAME_END_POP_SPAWN_LOC_MIN, Game.GAME_END_POP_SPAWN_LOC_MAX);
 			//
-			SharedInt = UnityEngine.Random.Range(0, Game.NUM_BASE_CUBES);
-			Instantiate(Instance.Particles[SharedInt], new Vector3(popSpawnX, popSpawnY, popSpawnZ), Quaternion.identity);
+			GameEndPopCubeType = UnityEngine.Random.Range(0, Game.NUM_BASE_CUBES);
+			Instantiate(Instance.Particles[GameEndPopCubeType], new Vector3(popSpawnX, popSpawnY, popSpawnZ), Quaternion.identity);
 			//
-			SoundManager.Instance.PlayCubeSound(SharedInt);
+			SoundManager.Instance.PlayCubeSound(GameEndPopCubeType);
 			//
 			GameEndNextPopTime = Timer + UnityEngine.Random.Range(Game.GAME_END_POP_NEXT_POP_TIME_MIN, Game.GAME_END_POP_NEXT_POP_TIME_MAX);
 		}
